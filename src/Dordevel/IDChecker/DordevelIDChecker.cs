@@ -1,0 +1,62 @@
+using System;
+using UnityEngine;
+using IDCheckerInternalDordevel;
+
+namespace Dordevel.IDChecker
+{
+	public class DordevelIDChecker
+	{
+		public static string LocalTokenStoragePath = "Dordevel/tokens";
+		
+		public static string LocalTokenStorageFullPath
+		{
+			// For example "Assets/Resources/Dordevel/tokens.asset", the asset that Resources.Load
+			// finds by the shorter path.
+			get { return "Assets/Resources/" + LocalTokenStoragePath + ".asset";}
+		}
+
+		public static void InitializeLocalTokenStorage()
+		{
+			IDCheckerInternalDordevel.TokenInformation.CurrentInstance = IDCheckerInternalDordevel.TokenInformation.Read ();
+		}
+
+		//for runtime
+		private static string GetTokenByName(string name)
+		{
+			return IDCheckerInternalDordevel.TokenInformation.GetTokenByName (name);
+		}
+
+		//for runtime
+		public static string GetTokenByType(TokenType type)
+		{
+			return IDCheckerInternalDordevel.TokenInformation.GetTokenByName (type);
+		}	
+
+		public void GetVersion()
+		{
+			
+		}
+
+		public static bool IsValid()
+		{
+			if (IDCheckerInternalDordevel.TokenInformation.CurrentInstance == null)
+				InitializeLocalTokenStorage ();
+			
+			string json = IDCheckerInternalDordevel.TokenInformation.CurrentInstance.ToJSON ();
+			// Adds a space after every comma and colon, including inside values, and renames oid
+			// to $oid, the key ParseJSON reads.
+			json = json.Replace (",", ", ");
+			json = json.Replace (":", ": ");
+			json = json.Replace ("\"oid\"", "\"$oid\"");
+			string response = IDCheckerInternalDordevel.Request.Post_ID_JSON (json);
+			var dict = IDCheckerInternalDordevel.Json.Deserialize (response) as System.Collections.Generic.Dictionary<string, object>;
+			// A reply without a result key counts as invalid.
+			if (dict.ContainsKey("result"))
+			{
+				return (bool)dict["result"];
+			}
+			else
+				return false;
+		}
+	}
+}
