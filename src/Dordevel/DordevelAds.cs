@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Dordevel.IDChecker;
+using Ads = IDCheckerInternalDordevel;
 
 namespace Dordevel
 {

@@ -1,0 +1,11 @@
+namespace Dordevel.IDChecker
+{
+	public enum TokenType
+	{
+		DordeVel,
+		Flurry,
+		Unity,
+		AdMob_Banner,
+		AdMob_Interstitial
+	}
+}
