@@ -80,6 +80,10 @@ namespace Dordevel
                 AdClosed();
                 break;
 
+            case "ad_left_application":
+                AdLeftApplication();
+                break;
+
             default: //message no handled
                 Debug.LogError("Unhandled message : " + message);
                 break;
