@@ -194,6 +194,12 @@ namespace IDCheckerInternalDordevel
 
 		public void WriteToLocalTokenStorage()
 		{
+#if UNITY_EDITOR
+			string path = Dordevel.IDChecker.DordevelIDChecker.LocalTokenStorageFullPath;
+			System.IO.Directory.CreateDirectory (System.IO.Path.GetDirectoryName (path));
+			UnityEditor.AssetDatabase.CreateAsset (this, path);
+			UnityEditor.AssetDatabase.SaveAssets ();
+#endif
 		}
 
 		public static SerializationWrap ReadFromLocalStorage()
