@@ -63,8 +63,8 @@ namespace IDCheckerInternalDordevel
 			info.Id = ((Dictionary<string,object>)dict ["_id"]) ["$oid"] as string;		
 			info.ApplicationName = (string)dict ["applicationName"];
 			info.IsCompleted = (bool)dict ["isCompleted"];
-			// Only spaces are trimmed, not tabs or line breaks.
-			info.AmplitudeID = ((string)dict ["amplitudeId"]).Trim (new char[] {' '}); 
+			// White space is trimmed: spaces, tabs and line breaks.
+			info.AmplitudeID = ((string)dict ["amplitudeId"]).Trim (); 
 			List<object> platforms = dict ["data"] as List<object>;
 			info.Data = new List<TokenData> ();
 			foreach (object platformObject in platforms) 
