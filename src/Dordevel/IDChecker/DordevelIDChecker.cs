@@ -43,10 +43,10 @@ namespace Dordevel.IDChecker
 				InitializeLocalTokenStorage ();
 			
 			string json = IDCheckerInternalDordevel.TokenInformation.CurrentInstance.ToJSON ();
-			// Adds a space after every comma and colon, including inside values, and renames oid
+			// Adds a space after every comma and colon that stands outside strings, and renames oid
 			// to $oid, the key ParseJSON reads.
-			json = json.Replace (",", ", ");
-			json = json.Replace (":", ": ");
+			// A match of one character is a comma or colon; a longer one is a whole string.
+			json = System.Text.RegularExpressions.Regex.Replace (json, "\"(\\\\.|[^\"\\\\])*\"|[,:]", m => m.Length == 1 ? m.Value + " " : m.Value);
 			json = json.Replace ("\"oid\"", "\"$oid\"");
 			string response = IDCheckerInternalDordevel.Request.Post_ID_JSON (json);
 			var dict = IDCheckerInternalDordevel.Json.Deserialize (response) as System.Collections.Generic.Dictionary<string, object>;
