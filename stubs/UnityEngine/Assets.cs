@@ -1,6 +1,5 @@
-// Stand-in for Unity's JsonUtility, Resources and the editor's AssetDatabase. An asset is a file under
-// the current folder (the Unity project's folder): its type's name on the first line, its public
-// fields as JsonUtility writes them after it.
+// Stand-in for Unity's JsonUtility, Resources and the editor's AssetDatabase. An asset file holds its
+// type's name on the first line, then its fields as JsonUtility writes them.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -40,7 +39,7 @@ namespace UnityEditor
             File.WriteAllText(path, asset.GetType().AssemblyQualifiedName + "\n" + UnityEngine.JsonUtility.ToJson(asset));
         }
 
-        // CreateAsset has written its file already: nothing is left to save.
+        // CreateAsset has written the file.
         public static void SaveAssets()
         {
         }

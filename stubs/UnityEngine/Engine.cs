@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine's scene (UnityEngine.Object, GameObject, Component, MonoBehaviour,
-// ScriptableObject), its Debug log, Texture2D and the attributes the plug-in uses: only what the
-// plug-in calls, each doing its work plainly. No engine, renderer or scene loading is rebuilt.
+// Stand-in for the Unity engine's scene, Debug log, Texture2D and attributes: only what the plug-in calls.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -24,7 +22,6 @@ namespace UnityEngine
             scene.Remove(obj as GameObject);
         }
 
-        // The stand-in loads no other scene, so every object stays as it is.
         public static void DontDestroyOnLoad(Object target)
         {
         }
@@ -114,7 +111,7 @@ namespace UnityEngine
 
     public enum TextureFormat
     {
-        ARGB32 = 5
+        ARGB32
     }
 
     // Keeps no pixels: LoadImage reads only the size from a PNG's header.
