@@ -13,19 +13,16 @@ public class AdsTests
     static readonly GameObject plugin = Example.StartPlugin();
 
     [Fact]
-    public void StartRenamesThePluginLoadsAnAdAndDestroysASecondPlugin()
+    public void StartRenamesThePluginLoadsAnAdOnTheDeviceAndDestroysASecondPlugin()
     {
         Assert.Equal("UnityDordevelSDKPlugin", plugin.name);
+#if UNITY_EDITOR
+        Assert.Empty(UnityPlayer.currentActivity.Calls); // the Java bridge is the device's alone
+#else
         Assert.Contains("LoadAd(True)", UnityPlayer.currentActivity.Calls);
+#endif
         GameObject second = Example.StartPlugin();
         Assert.Null(GameObject.Find(second.name));
-    }
-
-    [Fact]
-    public void ShowAdRaisesAdClosed()
-    {
-        Assert.True(DordevelAds.isAdReady);
-        Assert.Raises(h => DordevelAds.AdClosed += h, h => DordevelAds.AdClosed -= h, DordevelAds.ShowAd);
     }
 
     [Fact]
@@ -33,14 +30,6 @@ public class AdsTests
     {
         Assert.Raises(h => DordevelAds.AdLeftApplication += h, h => DordevelAds.AdLeftApplication -= h,
             () => UnityPlayer.UnitySendMessage(plugin.name, "MessageHandler", "ad_left_application"));
-    }
-
-    [Fact]
-    public void LoadButtonRaisesButtonLoadedWithTheButton()
-    {
-        Assert.Raises(h => DordevelAds.ButtonLoaded += h, h => DordevelAds.ButtonLoaded -= h, DordevelAds.LoadButton);
-        Assert.Equal("See also", DordevelAds.seeAlsoButton.Text);
-        Assert.Equal((2, 1), (DordevelAds.seeAlsoButton.Texture.width, DordevelAds.seeAlsoButton.Texture.height));
     }
 
     [Theory]
@@ -59,6 +48,22 @@ public class AdsTests
         Assert.Same(before, DordevelAds.seeAlsoButton);
     }
 
+#if !UNITY_EDITOR
+    [Fact]
+    public void ShowAdRaisesAdClosed()
+    {
+        Assert.True(DordevelAds.isAdReady);
+        Assert.Raises(h => DordevelAds.AdClosed += h, h => DordevelAds.AdClosed -= h, DordevelAds.ShowAd);
+    }
+
+    [Fact]
+    public void LoadButtonRaisesButtonLoadedWithTheButton()
+    {
+        Assert.Raises(h => DordevelAds.ButtonLoaded += h, h => DordevelAds.ButtonLoaded -= h, DordevelAds.LoadButton);
+        Assert.Equal("See also", DordevelAds.seeAlsoButton.Text);
+        Assert.Equal((2, 1), (DordevelAds.seeAlsoButton.Texture.width, DordevelAds.seeAlsoButton.Texture.height));
+    }
+
     [Fact]
     public void SendEventAndRunButtonActionReachTheSdk()
     {
@@ -66,4 +71,5 @@ public class AdsTests
         DordevelAds.RunButtonAction();
         Assert.Equal(new[] { "SendEvent(level, 3, won)", "RunButtonAction()" }, UnityPlayer.currentActivity.Calls[^2..]);
     }
+#endif
 }

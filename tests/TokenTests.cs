@@ -7,6 +7,7 @@ using Dordevel.IDChecker;
 using IDCheckerInternalDordevel;
 using Xunit;
 
+#if UNITY_EDITOR
 // Each test runs in a temporary folder, the Unity project's folder, with no tokens loaded.
 public class TokenTests : IDisposable
 {
@@ -87,3 +88,4 @@ public class TokenTests : IDisposable
         }
     }
 }
+#endif

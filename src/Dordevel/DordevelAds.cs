@@ -1,4 +1,6 @@
+#if UNITY_ANDROID && !UNITY_EDITOR
 #define ANDROID_DEVICE
+#endif
 using System;
 using System.Collections.Generic;
 using UnityEngine;
