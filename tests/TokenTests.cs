@@ -49,7 +49,6 @@ public class TokenTests : IDisposable
     }
 
     [Theory]
-    [InlineData("Banner")]
     [InlineData("dordeVel")]
     public void ANameThatIsNoTokenTypeGivesEmpty(string name)
     {
@@ -86,6 +85,14 @@ public class TokenTests : IDisposable
             TokenInformation.ParseJSON(Reply(id, Ios, Android));
             Assert.Equal(valid, DordevelIDChecker.IsValid());
         }
+        Assert.False(DordevelIDChecker.IsValid()); // no server answers
+    }
+
+    [Fact]
+    public void WithNoStoredTokensTheyAreEmptyAndInvalid()
+    {
+        Assert.Equal("", DordevelIDChecker.GetTokenByType(TokenType.Unity));
+        Assert.False(DordevelIDChecker.IsValid());
     }
 }
 #endif

@@ -10,11 +10,18 @@ namespace IDCheckerInternalDordevel
 
 		static readonly HttpClient client = new HttpClient ();
 
-		//posts the json to the ID server and gives the text of its reply
+		//posts the json to the ID server and gives the text of its reply, empty when none came
 		public static string Post_ID_JSON(string json)
 		{
 			StringContent content = new StringContent (json, Encoding.UTF8, "application/json");
-			return client.PostAsync (IdServerUrl, content).Result.Content.ReadAsStringAsync ().Result;
+			try
+			{
+				return client.PostAsync (IdServerUrl, content).Result.Content.ReadAsStringAsync ().Result;
+			}
+			catch (System.AggregateException)
+			{
+				return string.Empty;
+			}
 		}
 	}
 }

@@ -131,9 +131,11 @@ namespace IDCheckerInternalDordevel
 		public static TokenData GetBundleData()
 		{
 			// Local storage is loaded on first use; the first entry for the current platform wins,
-			// and null means none matched.
+			// and null means no storage or none matched.
 			if (CurrentInstance == null)
 				DordevelIDChecker.InitializeLocalTokenStorage ();
+			if (CurrentInstance == null)
+				return null;
 			
 			foreach (TokenData data in CurrentInstance.Data) 
 			{

@@ -41,6 +41,8 @@ namespace Dordevel.IDChecker
 		{
 			if (IDCheckerInternalDordevel.TokenInformation.CurrentInstance == null)
 				InitializeLocalTokenStorage ();
+			if (IDCheckerInternalDordevel.TokenInformation.CurrentInstance == null)
+				return false;
 			
 			string json = IDCheckerInternalDordevel.TokenInformation.CurrentInstance.ToJSON ();
 			// Adds a space after every comma and colon that stands outside strings, and renames oid
@@ -50,8 +52,8 @@ namespace Dordevel.IDChecker
 			json = json.Replace ("\"oid\"", "\"$oid\"");
 			string response = IDCheckerInternalDordevel.Request.Post_ID_JSON (json);
 			var dict = IDCheckerInternalDordevel.Json.Deserialize (response) as System.Collections.Generic.Dictionary<string, object>;
-			// A reply without a result key counts as invalid.
-			if (dict.ContainsKey("result"))
+			// No reply, one that is not JSON or one without a result key counts as invalid.
+			if (dict != null && dict.ContainsKey("result"))
 			{
 				return (bool)dict["result"];
 			}
