@@ -48,12 +48,11 @@ public class TokenTests : IDisposable
         Assert.False(Directory.Exists("Assets"));
     }
 
-    [Theory]
-    [InlineData("dordeVel")]
-    public void ANameThatIsNoTokenTypeGivesEmpty(string name)
+    [Fact]
+    public void ANameThatIsNoTokenTypeGivesEmpty()
     {
         TokenInformation.ParseJSON(Reply("1", Android));
-        Assert.Equal("", TokenInformation.GetTokenByName(name));
+        Assert.Equal("", TokenInformation.GetTokenByName("dordeVel"));
     }
 
     [Fact]
