@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Dordevel.IDChecker;
-using Ads = IDCheckerInternalDordevel;
+using IDCheckerInternalDordevel;
 
 namespace Dordevel
 {
@@ -100,7 +100,7 @@ namespace Dordevel
         /// </param>
         public void ButtonReceiver(string buttonData)
         {
-            Dictionary<string, object> json = Ads.Json.Deserialize(buttonData) as Dictionary<string, object>;
+            Dictionary<string, object> json = Json.Deserialize(buttonData) as Dictionary<string, object>;
             if (json == null)
             {
                 Debug.LogError("Error decode json");
