@@ -28,10 +28,6 @@ namespace Dordevel
         /// </summary>
         public static WazzButton seeAlsoButton;
 
-        public DordevelAds()
-        {
-        }
-
         public static DordevelAds instance
         {
             get
@@ -47,7 +43,7 @@ namespace Dordevel
 
         void Start()
         {
-            if ((DordevelAds.instance != this))
+            if (DordevelAds.instance != this)
             {
                 Destroy(gameObject);
                 return;
