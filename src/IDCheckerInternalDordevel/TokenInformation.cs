@@ -30,8 +30,7 @@ namespace IDCheckerInternalDordevel
 
 		public void Write()
 		{
-			SerializationWrap dump = Serialize ();
-			dump.WriteToLocalTokenStorage ();
+			Serialize ().WriteToLocalTokenStorage ();
 		}
 
 		public static TokenInformation Read()
@@ -43,8 +42,7 @@ namespace IDCheckerInternalDordevel
 				return null;
 			}
 
-			TokenInformation info = dump.Deserialize ();
-			return info;
+			return dump.Deserialize ();
 		}
 
 		//deserialize json
@@ -115,8 +113,7 @@ namespace IDCheckerInternalDordevel
 			if (!Enum.IsDefined (typeof(TokenType), name))
 				return string.Empty;
 			
-			TokenType result = (TokenType)Enum.Parse (typeof(TokenType), name);
-			return GetTokenByName (result);
+			return GetTokenByName ((TokenType)Enum.Parse (typeof(TokenType), name));
 		}
 
 		public static string GetTokenByName(TokenType type)
@@ -206,8 +203,7 @@ namespace IDCheckerInternalDordevel
 
 		public static SerializationWrap ReadFromLocalStorage()
 		{
-			SerializationWrap storage = Resources.Load (Dordevel.IDChecker.DordevelIDChecker.LocalTokenStoragePath) as SerializationWrap;
-			return storage;
+			return Resources.Load (Dordevel.IDChecker.DordevelIDChecker.LocalTokenStoragePath) as SerializationWrap;
 		}
 	}
 }
