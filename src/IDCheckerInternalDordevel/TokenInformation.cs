@@ -16,9 +16,9 @@ namespace IDCheckerInternalDordevel
 
 		public TokenInformation(){}
 
-		public TokenInformation(string _json)
+		public TokenInformation(string json)
 		{
-			_jsonDump = _json;
+			_jsonDump = json;
 		}
 
 		static TokenInformation instance;
